@@ -337,7 +337,7 @@ public class Game{
 				
 				totalEnemiesKilledSlidingSmall = gamePrefOldAndroid.getPrefInt("totalEnemiesKilledSlidingSmall");
 				totalEnemiesKilledJumpingSmall = gamePrefOldAndroid.getPrefInt("totalEnemiesKilledJumpingSmall");
-				totalEnemiesKilledGunSmall = gamePrefOldAndroid.getPrefInt("totalGamesPlayed");
+				totalEnemiesKilledGunSmall = gamePrefOldAndroid.getPrefInt("totalEnemiesKilledGunSmall");
 				totalRestOfEnemiesSmall = gamePrefOldAndroid.getPrefInt("totalRestOfEnemiesSmall");
 				
 				
@@ -498,6 +498,7 @@ public class Game{
 			}else{
 				ScoresDemo.achievementsCompleted[i] = true;
 			}
+			ScoresDemo.achievementsClaimed[i] = PlayerPrefs.GetInt("achievementsCompleted" + i, 0) == 2;
 		}
 		
 		for(int i = 0 ; i < ScoresDemo.achievementsCompletedGooglePlay.Length ; i++){
@@ -522,6 +523,7 @@ public class Game{
 		// replaces the migrated one; when the key is missing, the migrated value is kept as the
 		// default.
 		characterType = PlayerPrefs.GetInt("characterType", characterType);
+		currentPlayerIndex = PlayerPrefs.GetInt("currentPlayerIndex", currentPlayerIndex);
 
 		#region Resolve Data
 		
@@ -660,7 +662,7 @@ public class Game{
 	
 	public static void SaveMoneyInGame()
     {
-        PlayerPrefs.SetInt("totalMoney", totalJewelsLeft);
+        PlayerPrefs.SetInt("totalJewelsLeft", totalJewelsLeft);
         checkAndUnlockAcheivements();
     }
 

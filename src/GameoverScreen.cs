@@ -48,7 +48,7 @@ public class GameoverScreen : MonoBehaviour
 		Game.lifeTimeShield += ScoreVelrinorManager.instance.shieldsCount;
 		totalStarsLabel.text = Game.totalJewelsLeft.ToString ();
 		missionTypeLabel.text = "Your Score";
-		Game.highScore = Mathf.Max(Game.highScore,score);
+		Game.bestScore = Mathf.Max(Game.bestScore,score);
 
 		Game.sessionTotalScore += score;
 		Game.allTimeTotalScore += score;
@@ -71,10 +71,10 @@ public class GameoverScreen : MonoBehaviour
 			Game.storedCurrentDay = daysPasses;
 		}
 		
-		bestScoreLabel.text = string.Format ("{0}", Game.highScore);
-		// highScore was already raised above, so a score that ties the old best also counts as a
+		bestScoreLabel.text = string.Format ("{0}", Game.bestScore);
+		// bestScore was already raised above, so a score that ties the old best also counts as a
 		// high score.
-		if (score >= Game.highScore) {
+		if (score >= Game.bestScore) {
 			if(bestScoreAlert!= null)
 			{
 

@@ -15,7 +15,7 @@ public class PopupScreen : MonoBehaviour {
     public Text pText;
     public Text nText;
 
-    int popupType;
+    internal int popupType;
 
     private void OnEnable() {
         frame.PlayForwardDelayed();

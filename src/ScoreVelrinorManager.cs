@@ -33,7 +33,7 @@ public class ScoreVelrinorManager : MonoBehaviour {
 		score ++;
 		HudScreen.instance.scoreLabel.text = score.ToString();
         HudScreen.instance.scoreTextMesh.text = score.ToString();
-        if (Game.highScore > 0 && Game.highScore == score - 1) {
+        if (Game.bestScore > 0 && Game.bestScore == score - 1) {
 			HudScreen.instance.ActivateBestScoreEffect ();
 			AudioManager.instance.kick.Play ();
 
@@ -58,7 +58,7 @@ public class ScoreVelrinorManager : MonoBehaviour {
 
 		HudScreen.instance.scoreLabel.text = score.ToString();
         HudScreen.instance.scoreTextMesh.text = score.ToString();
-        if (Game.highScore > 0 && Game.highScore > (score-value) && Game.highScore < score) {
+        if (Game.bestScore > 0 && Game.bestScore > (score-value) && Game.bestScore < score) {
 			HudScreen.instance.ActivateBestScoreEffect ();
 
 			AudioManager.instance.kick.Play ();

@@ -16,7 +16,7 @@ public class ScoresDemo : MonoBehaviour
 	public static bool[] achievementsCompleted= new bool[5];
 	public static bool[] achievementsCompletedGooglePlay = new bool[5];	
 	public static bool[] achievementsSocialCompleted;
-	public static bool[] achievementsClaimed;
+	public static bool[] achievementsClaimed = new bool[5];
 	public static bool[] r_achievementsInGame;
 	public static string[] googleAchievementIds = new string[]{
 		"YOUR_GOOGLE_PLAY_ACHIEVEMENT_ID_1",

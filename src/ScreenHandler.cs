@@ -151,6 +151,9 @@ public class ScreenHandler : MonoBehaviour
 
     internal void EnableGameoverSceen()
     {
+        // Game over counts as home with tab 7, so the back key goes to the main menu.
+        Game.isHomeScreenVisible = true;
+        Game.currentTab = 7;
         gameOverScreen.gameObject.SetActive(true);
     }
 

@@ -1,0 +1,4 @@
+public enum GameScreens {
+	Menu,
+	Play
+}

@@ -1,0 +1,8 @@
+public enum GameState {
+	Ready,
+	Running,
+	Paused,
+	Stand,
+	GameOver,
+	Restart
+}

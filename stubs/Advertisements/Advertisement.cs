@@ -1,0 +1,51 @@
+// Stand-in for Unity Ads (UnityEngine.Advertisements): every placement with a name always has a
+// silent ad ready; showing one writes a line and the ad is watched to the end (ShowResult.Finished).
+// The banner remembers whether it shows.
+using System;
+
+namespace UnityEngine.Advertisements
+{
+	public enum ShowResult { Failed, Skipped, Finished }
+
+	public class ShowOptions
+	{
+		public Action<ShowResult> resultCallback;
+	}
+
+	public static class Advertisement
+	{
+		public static bool IsReady(string placementId)
+		{
+			return !string.IsNullOrEmpty(placementId);
+		}
+
+		public static void Show(string placementId, ShowOptions showOptions = null)
+		{
+			ShowResult result = IsReady(placementId) ? ShowResult.Finished : ShowResult.Failed;
+			Debug.Log("Unity Ads: ad '" + placementId + "' " + (result == ShowResult.Finished ? "shown to the end" : "not ready"));
+			if (showOptions != null && showOptions.resultCallback != null)
+				showOptions.resultCallback(result);
+		}
+
+		public static class Banner
+		{
+			public static bool isShowing { get; private set; }
+
+			public static void Show(string placementId)
+			{
+				if (isShowing || !IsReady(placementId))
+					return;
+				isShowing = true;
+				Debug.Log("Unity Ads: banner '" + placementId + "' shown");
+			}
+
+			public static void Hide()
+			{
+				if (!isShowing)
+					return;
+				isShowing = false;
+				Debug.Log("Unity Ads: banner hidden");
+			}
+		}
+	}
+}
