@@ -31,8 +31,11 @@ public static class GameplayScene
 		Fill(handler.settingsScreen);
 		handler.storeScreen = Hidden<StoreScreenScript>("Store", canvas);
 		handler.storeScreen.frame = handler.storeScreen.gameObject.AddComponent<UITweenPosition>();
-		handler.storeScreen.noVideoAdsPopUp = Make("NoVideoPopup", handler.storeScreen.transform, false);
+		handler.storeScreen.noVideoAdsPopUp = Make<UITweenPosition>("NoVideoPopup", handler.storeScreen.transform, false).gameObject;
+		Make<Text>("message", handler.storeScreen.noVideoAdsPopUp.transform).text = "No video available";
 		Fill(handler.storeScreen);
+		Arrows(handler.storeScreen.leftButton, handler.storeScreen.rightButton);
+		Make<Text>("label", handler.storeScreen.removeAdsFrame).text = "Remove ads";
 		handler.quitGameScreen = Hidden<GameQuitScreen>("Quit", canvas);
 		handler.reviewGameScreen = Hidden<RateGameHotfoot>("Review", canvas).gameObject;
 		handler.achievementScreen = BuildAchievements("Achievements", canvas, false);
@@ -45,9 +48,13 @@ public static class GameplayScene
 
 		LevelSelectionScript levels = Fill(Make<LevelSelectionScript>("LevelSelect", canvas, false));
 		levels.leftBtn.gameObject.SetActive(false);
+		Make<Text>("label", levels.leftBtn.transform).text = "<";
+		Make<Text>("label", levels.rightBtn.transform).text = ">";
 		handler.mainMenuScreen.levelSelection = levels;
 		DateTimeCalculator gift = Fill(Make<DateTimeCalculator>("FreeGift", handler.mainMenuScreen.transform));
 		gift.target.name = "GiftReady";
+		ColorPingPong pulse = Make<Image>("Pulse", handler.mainMenuScreen.transform).gameObject.AddComponent<ColorPingPong>();
+		pulse.toColor = Color.yellow;
 
 		Make<ScoreVelrinorManager>("Score");
 		RenderingEngine engine = Make<RenderingEngine>("RenderingEngine");
@@ -125,6 +132,7 @@ public static class GameplayScene
 		over.watchVideoAdsTween = Make<UITweenPosition>("WatchVideo", over.transform);
 		over.bestScoreAlert = Make("BestScoreAlert", over.transform, false);
 		over.noVideoAdsPanel = Make<UITweenPosition>("NoVideo", over.transform, false);
+		Make<Text>("message", over.noVideoAdsPanel.transform).text = "No video available";
 		over.freeGiftPopup = Make<UITweenPosition>("GiftPopup", canvas, false);
 		Make<Text>("giftText", over.freeGiftPopup.transform).text = "Free gift: 20 coins";
 		over.scoreScaleAnim = Make<UIScaleEffect>("scoreScaleAnim", over.transform);
@@ -173,7 +181,17 @@ public static class GameplayScene
 			frame.characterImage = Make<UITweenScale>("image", frame.transform).transform as RectTransform;
 			screen.characters[i] = Fill(frame);
 		}
-		return Fill(screen);
+		Fill(screen);
+		Arrows(screen.leftButton, screen.rightButton);
+		popup.gameObject.AddComponent<PopupYesListener>().characters = screen;
+		return screen;
+	}
+
+	/// <summary>A page's arrow buttons show as "<" and ">" while they are active.</summary>
+	static void Arrows(GameObject left, GameObject right)
+	{
+		Make<Text>("label", left.transform).text = "<";
+		Make<Text>("label", right.transform).text = ">";
 	}
 
 	static AchievementScreen BuildAchievements(string name, Transform canvas, bool mainMenu)

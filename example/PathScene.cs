@@ -20,6 +20,7 @@ public static class PathScene
 		PlayerRunGame1 ball = Make<PlayerRunGame1>("Ball");
 		ball.InitialPoint = p0.gameObject;
 		ball.initialTarget = p0;
+		ball.rb = ball.gameObject.AddComponent<Rigidbody>();
 		ball.target = p0;
 		ball.restartButton = Make("RestartButton", null, false);
 		Make<Text>("label", ball.restartButton.transform).text = "Restart";

@@ -1,5 +1,6 @@
 // The "Run" scene: PlayerRun runs along Z between two direction switches, past an obstacle that
-// moves in and out of its lane; a restart button shows when it is stopped by the obstacle.
+// moves in and out of its lane; a restart button shows when it is stopped by the obstacle. The
+// runner carries the GizmoScript (the `gizmos` command draws it).
 using UnityEngine;
 using UnityEngine.UI;
 using static SceneKit;
@@ -13,6 +14,7 @@ public static class RunScene
 		PlayerRun run = runner.AddComponent<PlayerRun>();
 		run.rb = runner.AddComponent<Rigidbody>();
 		run.positiveZ = true;
+		runner.AddComponent<GizmoScript>();
 		run.restartButton = Make("RestartButton", null, false);
 		Make<Text>("label", run.restartButton.transform).text = "Restart";
 
@@ -25,6 +27,8 @@ public static class RunScene
 		obstacle.rightX = 0;
 		obstacle.transform.position = new Vector3(-3, 0, 4);
 		obstacle.gameObject.AddComponent<BoxCollider>();
+		// A still body, so the screen shows where it is.
+		obstacle.gameObject.AddComponent<Rigidbody>();
 	}
 
 	static void Switch(string name, float z, bool positiveZ)

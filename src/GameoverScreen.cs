@@ -238,6 +238,7 @@ public class GameoverScreen : MonoBehaviour
 	{
 		ScreenHandler.instance.EnableLoadingScreen();
 		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+		Game.SetState(GameState.Restart);
 		if(AudioManager.instance != null)
 		{
 			AudioManager.instance.button.Play();

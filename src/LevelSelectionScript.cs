@@ -42,6 +42,7 @@ public class LevelSelectionScript : MonoBehaviour
 
     public void BtnGarageScreen()
     {
+        RenderingEngine.rdrEngine.chooseTab(2);
         gameObject.SetActive(false);
         AudioManager.instance.button.Play();
     }

@@ -49,6 +49,7 @@ public class PauseScreen : MonoBehaviour
 		OnBackButtonPressed ();
 		ScreenHandler.instance.EnableLoadingScreen ();
 		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+		Game.SetState(GameState.Restart);
 		Time.timeScale = Game.timeScaleInGame;
 	}
 

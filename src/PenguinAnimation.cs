@@ -36,7 +36,7 @@ public class PenguinAnimation : MonoBehaviour
 
 	void Update ()
 	{
-	
+		ComputeDashAnimation();
 	}
 
 	internal void PlayIdleAnimation()

@@ -150,6 +150,7 @@ public class PlayerRunGame1 : MonoBehaviour
         stopPlayer = false;
         restartButton.SetActive(false);
         wrongKey.SetActive(false);
+        inputGiven = -1;
         this.transform.position = InitialPoint.transform.position;
         target = initialTarget;
         // These values must match the field defaults: lead 10 and speed 10.

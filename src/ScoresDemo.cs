@@ -259,7 +259,7 @@ public class ScoresDemo : MonoBehaviour
 		if (this.leaderboardGmId == 1)
 			ScoreManager.ShowNativeScoresPage("Level1", showNativePageCallback);
 		else
-			ScoreManager.ShowNativeScoresPage("Level2", showNativePageCallback);
+			ScoreManager.ShowNativeScoresPage("Level1", showNativePageCallback);
 	}
 	
 	public void ShowAchievementsButton_Clicked()

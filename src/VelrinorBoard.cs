@@ -18,8 +18,10 @@ public class VelrinorBoard : MonoBehaviour
 	// Address of the board server.
 	public static string url = "http://127.0.0.1:5540/";
 
-	// "rank/total" from the last score sent, empty until the board has answered once.
-	public string dailyRank = string.Empty;
+	// "rank/total" from the last score sent, empty until the board has answered once; kept across
+	// scene loads, as the next run's game-over screen reads it.
+	public string dailyRank = lastDailyRank;
+	static string lastDailyRank = string.Empty;
 
 	static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
@@ -125,7 +127,7 @@ public class VelrinorBoard : MonoBehaviour
 			Fill(screen.socialEntries, near.Result);
 			firstGlobalRank[screen] = 1;
 		}
-		dailyRank = rank + "/" + total;
+		dailyRank = lastDailyRank = rank + "/" + total;
 	}
 
 	IEnumerator Page(LeaderboardScreen screen, int board, int first)

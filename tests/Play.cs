@@ -21,11 +21,12 @@ public static class Play
 	{
 		if (!keepData)
 		{
-			DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+			DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"), "files");
 			Directory.CreateDirectory(DataPath);
 			Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
 		}
 		Host.Echo = false;
+		Host.RealTime = false;
 		Host.Reset();
 		ResetStatics();
 		Scenes.Stop();
@@ -49,10 +50,15 @@ public static class Play
 			foreach (Type t in types)
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
 			initial = types.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => Copy(f.GetValue(null)));
+				.Where(f => !f.IsLiteral).ToDictionary(f => f, f => Copy(f.GetValue(null)));
 		}
 		foreach (var field in initial)
-			field.Key.SetValue(null, Copy(field.Value));
+		{
+			if (!field.Key.IsInitOnly)
+				field.Key.SetValue(null, Copy(field.Value));
+			else if (field.Value is ICollection collection && collection.Count == 0)
+				field.Key.FieldType.GetMethod("Clear", Type.EmptyTypes)?.Invoke(field.Key.GetValue(null), null);
+		}
 	}
 
 	static object Copy(object value)

@@ -1,6 +1,6 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements): every placement with a name always has a
 // silent ad ready; showing one writes a line and the ad is watched to the end (ShowResult.Finished).
-// The banner remembers whether it shows.
+// A test may say that no ad is to be had (no fill). The banner remembers whether it shows.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -14,9 +14,12 @@ namespace UnityEngine.Advertisements
 
 	public static class Advertisement
 	{
+		// Set by a test: no placement has an ad.
+		public static bool NoFill;
+
 		public static bool IsReady(string placementId)
 		{
-			return !string.IsNullOrEmpty(placementId);
+			return !NoFill && !string.IsNullOrEmpty(placementId);
 		}
 
 		public static void Show(string placementId, ShowOptions showOptions = null)

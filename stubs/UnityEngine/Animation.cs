@@ -1,5 +1,5 @@
 // Stand-in for the legacy Animation component: the scene adds clips, each gets an AnimationState,
-// and Play or CrossFade sets the clip that plays.
+// and Play or CrossFade sets the clip that plays and writes a line.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -29,6 +29,7 @@ namespace UnityEngine
 			if (!states.ContainsKey(name))
 				return false;
 			playing = name;
+			Host.Write("Animation: " + gameObject.name + " plays " + name);
 			return true;
 		}
 
