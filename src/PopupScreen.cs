@@ -78,6 +78,7 @@ public class PopupScreen : MonoBehaviour {
                 Game.isHomeScreenVisible = false;
                 NinjaMission.GameController.showObjectiveScreenCounter = 0;
                 SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+                Game.SetState(GameState.Restart);
                 AudioManager.instance.button.Play();
 
                 break;

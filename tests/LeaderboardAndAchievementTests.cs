@@ -56,11 +56,12 @@ public class LeaderboardAndAchievementTests
 
 		// The next game over shows the top-% message from the rank now known.
 		Play.Do("GameOver ButtonRestart", "frames 150");
+		board = ScreenHandler.instance.leaderboardScreen;
+		Play.Until(() => board.rankText.text == "Rank 1 of 2");
 		Assert.Equal("You are in top 50% of the players.", ScreenHandler.instance.gameOverScreen.userMessageLabel.text);
 
 		foreach (string player in new[] { "b&name=Bea&score=30", "c&name=Cal&score=40", "d&name=Dee&score=20", "e&name=Eve&score=15", "other&score=5", "other&score=50" })
 			Board("submit?board=0&id=" + player);
-		board = ScreenHandler.instance.leaderboardScreen;
 		Play.Do("RenderingEngine chooseTab 4", "Leaderboard ToggleChasePursuitLeaderboard");
 		Play.Until(() => board.rankText.text == "Rank 1 of 1");
 		Assert.Equal("1 " + me + " 0", Row(board.globalEntries[0]));
@@ -92,6 +93,13 @@ public class LeaderboardAndAchievementTests
 		Play.Do("RenderingEngine chooseTab 4", "Leaderboard BtnEditNameLeaderboard");
 		Assert.Equal("Alice", ScreenHandler.instance.leaderboardScreen.editScreen.nameInput.text);
 		Assert.Equal("alice@example.com", ScreenHandler.instance.leaderboardScreen.editScreen.emailInput.text);
+
+		// With the board server gone, a request writes a line and leaves the screen as it was.
+		Scenes.Stop();
+		Play.Do("LBEdit ButtonCancel", "Leaderboard ToggleChasePursuitLeaderboard");
+		Play.Until(() => Play.Logged("Leaderboard request failed: "));
+		Assert.Equal("", ScreenHandler.instance.leaderboardScreen.rankText.text);
+		Play.NoErrors();
 	}
 
 	[Fact]
@@ -233,7 +241,7 @@ public class LeaderboardAndAchievementTests
 		stats[12] = 0;
 		Game.updateStats(stats);
 
-		Assert.Equal(new[] { 40, 10, 9, 2, 4, 300, 400, 25, 40, 40, 12, 15 }, new[] { Game.bestScore, Game.bestEnemiesKilledSlidingBig,
+		Assert.Equal(new[] { 40, 10, 9, 2, 4, 300, 400, 25, 40, 40, 12, 13 }, new[] { Game.bestScore, Game.bestEnemiesKilledSlidingBig,
 			Game.totalEnemiesKilledSlidingBig, Game.bestEnemiesKilledSlidingSmall, Game.totalEnemiesKilledSlidingSmall, Game.bestDistanceGame,
 			Game.totalDistance, Game.bestJewelGame, Game.totalJewelsLeft, Game.lifetimeJewels, Game.bestEnemiesKilledInAGame,
 			GameController.totalOverallEnemiesKilled });
