@@ -22,6 +22,15 @@ public class GameTests
 		Assert.True(Play.Active("GameOver"));
 	}
 
+	/// <summary>A fresh game with that many games played before, one run, and the ads' half second.</summary>
+	static void GameOverAfter(int gamesPlayed)
+	{
+		Play.Fresh();
+		Game.gamesPlayed = gamesPlayed;
+		RunToTheObstacle();
+		Play.Do("frames 30");
+	}
+
 	[Fact]
 	public void TheStartShowsTheMenuPlaysMenuMusicAndStartsTheServices()
 	{
@@ -124,24 +133,15 @@ public class GameTests
 	[Fact]
 	public void EveryFifthGameAsksForARatingEveryTenthForAShareAndPastTenTheInterstitialShows()
 	{
-		Play.Fresh();
-		Game.gamesPlayed = 4;
-		RunToTheObstacle();
-		Play.Do("frames 30");
+		GameOverAfter(4);
 		Assert.True(Play.Active("Review"));
 		Assert.False(Play.Active("Share"));
 
-		Play.Fresh();
-		Game.gamesPlayed = 9;
-		RunToTheObstacle();
-		Play.Do("frames 30");
+		GameOverAfter(9);
 		Assert.True(Play.Active("Share"));
 		Assert.False(Play.Logged("Unity Ads: ad 'video'"));
 
-		Play.Fresh();
-		Game.gamesPlayed = 17;
-		RunToTheObstacle();
-		Play.Do("frames 30");
+		GameOverAfter(17);
 		Assert.True(Play.Logged("Unity Ads: ad 'video' shown to the end"));
 	}
 
