@@ -44,7 +44,7 @@ public static class GameplayScene
 		handler.statsScreen = Hidden<StatsScreenScripts>("Stats", canvas);
 		handler.statsScreen.frame = handler.statsScreen.gameObject.AddComponent<UITweenPosition>();
 		Fill(handler.statsScreen);
-		handler.userMessageLabel = Make<Text>("UserMessage", canvas);
+		handler.userMessageLabel = Make<Text>("UserMessage", handler.mainMenuScreen.transform);
 
 		LevelSelectionScript levels = Fill(Make<LevelSelectionScript>("LevelSelect", canvas, false));
 		levels.leftBtn.gameObject.SetActive(false);

@@ -16,6 +16,7 @@ public static class Program
 			Console.WriteLine("Unknown scene " + scene + "; the scenes are Gameplay, Run and Path.");
 			return 1;
 		}
+		Console.WriteLine("Board server: " + VelrinorBoard.url);
 		Host.LoadScene(scene);
 		Host.Frame();
 		Console.Write(SceneKit.Screen());
