@@ -11,7 +11,7 @@ public static class GameplayScene
 	public static void Build()
 	{
 		Make<EventSystem>("EventSystem");
-		GameManager gameManager = Make<GameManager>("GameManager");
+		Make<GameManager>("GameManager");
 		ScreenHandler handler = Make<ScreenHandler>("ScreenHandler");
 		BuildAudio();
 		Transform canvas = Make("Canvas").transform;

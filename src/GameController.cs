@@ -45,10 +45,7 @@ namespace NinjaMission {
 		/// Revives the hero after game over; the caller then resumes the run.
 		/// </summary>
 		public void saveMeFn () {
-			PlayerMoveX player = hero != null ? hero : PlayerMoveX.instance;
-			if (player != null) {
-				player.Revive ();
-			}
+			hero.Revive ();
 			gameOver = false;
 		}
 	}

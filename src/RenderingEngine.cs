@@ -32,9 +32,6 @@ public class RenderingEngine : MonoBehaviour {
 	}
 
 	void Start () {
-		if (gameOverTab == null && ScreenHandler.instance != null) {
-			gameOverTab = ScreenHandler.instance.leaderboardScreen;
-		}
 		SetCoinLabel (storeScreenTotalCoins);
 		SetCoinLabel (powerScreenTotalCoins);
 		SetCoinLabel (gameOverScreentotalCoins);

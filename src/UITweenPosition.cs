@@ -27,13 +27,6 @@ public class UITweenPosition : MonoBehaviour {
 	}
 
 	public void PlayReverse () {
-		if (!gameObject.activeInHierarchy) {
-			// No Update would run, so it ends at once.
-			playing = false;
-			transform.localPosition = from;
-			gameObject.SetActive (false);
-			return;
-		}
 		Play (false, 0f);
 	}
 
@@ -65,14 +58,6 @@ public class UITweenPosition : MonoBehaviour {
 			if (!forward) {
 				gameObject.SetActive (false);
 			}
-		}
-	}
-
-	void OnDisable () {
-		// Hidden mid-way: end where it was going, so a later show does not resume an old tween.
-		if (playing) {
-			playing = false;
-			transform.localPosition = forward ? to : from;
 		}
 	}
 }

@@ -19,12 +19,6 @@ public class backgroundColorChange : MonoBehaviour {
 		instance = this;
 	}
 
-	void Start () {
-		if (image == null) {
-			image = gameObject.GetComponent<Image> ();
-		}
-	}
-
 	void OnDestroy () {
 		if (instance == this) {
 			instance = null;
@@ -32,16 +26,10 @@ public class backgroundColorChange : MonoBehaviour {
 	}
 
 	public void startTransition () {
-		if (colors == null || colors.Length == 0) {
-			return;
-		}
 		currentColor = (currentColor + 1) % colors.Length;
 	}
 
 	void Update () {
-		if (image == null || colors == null || colors.Length == 0) {
-			return;
-		}
 		// A share of the gap each frame, as ColorPingPong eases.
 		image.color = Color.LerpUnclamped (image.color, colors[currentColor], Time.deltaTime * speed);
 	}

@@ -19,12 +19,6 @@ namespace UnityEngine.Purchasing
 
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
 		{
-			if (builder.products.Count == 0)
-			{
-				Debug.Log("Unity IAP: no products to sell");
-				listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
-				return;
-			}
 			Store store = new Store(listener);
 			foreach (ProductDefinition definition in builder.products)
 				store.products.all.Add(new Product(definition));

@@ -165,16 +165,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Sends a message with one argument to every active behaviour, as the engine does for OnApplicationFocus.</summary>
-		public static void Broadcast(string method, object arg)
-		{
-			foreach (Behaviour b in LiveBehaviours())
-			{
-				if (b.live)
-					Call(b, method, arg);
-			}
-		}
-
 		/// <summary>Runs OnDrawGizmos on every active behaviour, as the editor's scene view does.</summary>
 		public static void DrawGizmos()
 		{
@@ -243,9 +233,7 @@ namespace UnityEngine
 				return false;
 			try
 			{
-				object result = m.Invoke(target, withArg ? new object[] { arg } : null);
-				if (result is IEnumerator routine && target is MonoBehaviour mb)
-					mb.StartCoroutine(routine);
+				m.Invoke(target, withArg ? new object[] { arg } : null);
 			}
 			catch (TargetInvocationException e)
 			{
@@ -394,11 +382,6 @@ namespace UnityEngine
 			invokes.Add((owner, method, Time.time + delay));
 		}
 
-		internal static void CancelInvokes(MonoBehaviour owner)
-		{
-			invokes.RemoveAll(i => i.owner == (object)owner);
-		}
-
 		static void RunInvokes()
 		{
 			foreach (var due in invokes.Where(i => i.due <= Time.time + 0.0001f).ToList())
@@ -413,11 +396,6 @@ namespace UnityEngine
 		{
 			if (Step(routine))
 				coroutines.Add((owner, routine));
-		}
-
-		internal static void StopCoroutines(MonoBehaviour owner)
-		{
-			coroutines.RemoveAll(c => c.owner == (object)owner);
 		}
 
 		static void RunCoroutines()

@@ -35,12 +35,6 @@ namespace UnityEngine
 			return button == 0 && mouseUp;
 		}
 
-		/// <summary>The key is down in the next frame.</summary>
-		public static void PressKey(KeyCode key)
-		{
-			queued.Add(key);
-		}
-
 		/// <summary>A KeyCode name (Escape) or an engine key name (escape, up, down, left, right); false if unknown.</summary>
 		public static bool PressKey(string name)
 		{

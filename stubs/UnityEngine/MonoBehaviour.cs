@@ -10,21 +10,11 @@ namespace UnityEngine
 			Host.AddInvoke(this, methodName, time);
 		}
 
-		public void CancelInvoke()
-		{
-			Host.CancelInvokes(this);
-		}
-
 		/// <summary>Runs the routine to its first yield at once; `yield return null` resumes it next frame.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			Host.AddCoroutine(this, routine);
 			return new Coroutine();
-		}
-
-		public void StopAllCoroutines()
-		{
-			Host.StopCoroutines(this);
 		}
 	}
 

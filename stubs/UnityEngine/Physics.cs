@@ -21,10 +21,5 @@ namespace UnityEngine
 		}
 
 		public GameObject gameObject { get; }
-
-		public Transform transform
-		{
-			get { return gameObject.transform; }
-		}
 	}
 }

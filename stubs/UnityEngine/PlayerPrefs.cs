@@ -16,7 +16,7 @@ namespace UnityEngine
 			get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); }
 		}
 
-		// One line a key: the kind (i, f or s), the key and the value, tab-separated and escaped.
+		// One line a key: the kind (i or s), the key and the value, tab-separated and escaped.
 		static Dictionary<string, object> Values
 		{
 			get
@@ -34,8 +34,6 @@ namespace UnityEngine
 					string key = Unescape(parts[1]), value = Unescape(parts[2]);
 					if (parts[0] == "i")
 						values[key] = int.Parse(value);
-					else if (parts[0] == "f")
-						values[key] = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
 					else
 						values[key] = value;
 				}
@@ -53,16 +51,6 @@ namespace UnityEngine
 			Values[key] = value;
 		}
 
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-		}
-
-		public static void SetFloat(string key, float value)
-		{
-			Values[key] = value;
-		}
-
 		public static string GetString(string key, string defaultValue = "")
 		{
 			return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
@@ -73,16 +61,6 @@ namespace UnityEngine
 			Values[key] = value;
 		}
 
-		public static bool HasKey(string key)
-		{
-			return Values.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key)
-		{
-			Values.Remove(key);
-		}
-
 		public static void DeleteAll()
 		{
 			Values.Clear();
@@ -91,8 +69,7 @@ namespace UnityEngine
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
-			File.WriteAllLines(FilePath, Values.Select(p => (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t" + Escape(p.Key) + "\t" +
-				Escape(p.Value is float f ? f.ToString("R", System.Globalization.CultureInfo.InvariantCulture) : "" + p.Value)));
+			File.WriteAllLines(FilePath, Values.Select(p => (p.Value is int ? "i" : "s") + "\t" + Escape(p.Key) + "\t" + Escape("" + p.Value)));
 		}
 
 		/// <summary>Forgets the values in memory; the next read loads the file again.</summary>

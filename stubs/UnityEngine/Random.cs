@@ -10,10 +10,5 @@ namespace UnityEngine
 		{
 			return max <= min ? min : source.Next(min, max);
 		}
-
-		public static float Range(float min, float max)
-		{
-			return min + (float)source.NextDouble() * (max - min);
-		}
 	}
 }

@@ -9,18 +9,14 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float deltaTime { get; private set; } = frame;
 		public static float unscaledDeltaTime { get { return frame; } }
-		public static float fixedDeltaTime { get { return frame; } }
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static int frameCount { get; private set; }
+		public static float realtimeSinceStartup { get; private set; }
 
 		internal static void BeginFrame()
 		{
 			deltaTime = frame * timeScale;
 			time += deltaTime;
-			unscaledTime += frame;
-			frameCount++;
+			realtimeSinceStartup += frame;
 		}
 
 		internal static void Reset()
@@ -28,8 +24,7 @@ namespace UnityEngine
 			timeScale = 1f;
 			deltaTime = frame;
 			time = 0;
-			unscaledTime = 0;
-			frameCount = 0;
+			realtimeSinceStartup = 0;
 		}
 	}
 }
