@@ -55,7 +55,8 @@ public class LeaderboardScreen : MonoBehaviour
 
     void InitList()
     {
-        
+        // The chase board first, as chaseLeaderboardShown starts true.
+        LoadEndlessChaseLeaderboard();
     }
 
     void RefreshList()

@@ -59,6 +59,8 @@ public class PlayerMoveX : MonoBehaviour {
 	void OnCollisionEnter (Collision other) {
 		if (other.gameObject.CompareTag ("Coin")) {
 			ScoreVelrinorManager.instance.AddCoins ();
+			// Each coin raises the multiplier, saved with the progress, that unlocks the achievements.
+			GameController.multiplierGame++;
 			other.gameObject.SetActive (false);
 		} else if (other.gameObject.CompareTag ("Obstacle") && GameStatus == 1) {
 			Stop ();

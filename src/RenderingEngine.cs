@@ -100,12 +100,10 @@ public class RenderingEngine : MonoBehaviour {
 
 	public void pauseGamebutton () {
 		GameManager.instance.PauseGame ();
-		Game.currentTab = 6;
 	}
 
 	public void ResumeGameButton () {
 		ScreenHandler.instance.pauseScreen.BtnResumeGame ();
-		Game.currentTab = baseScreenTabHome;
 	}
 
 	public void homeGameGameOver () {

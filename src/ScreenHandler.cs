@@ -137,15 +137,23 @@ public class ScreenHandler : MonoBehaviour
         Game.lastScreen = Game.currentScreen;
         mainMenuScreen.gameObject.SetActive(true);
         Game.currentScreen = GameScreens.Menu;
+        // Home with no tab, also when the menu already showed beneath the closed screen.
+        Game.currentTab = RenderingEngine.baseScreenTabHome;
     }
 
     internal void EnableGameplayHUDSceen()
     {
+        // The run shows, so the back key pauses it.
+        Game.isHomeScreenVisible = false;
+        Game.currentTab = RenderingEngine.baseScreenTabHome;
         gameplayScreen.SetActive(true);
     }
 
     internal void EnablePauseSceen()
     {
+        // Paused counts as home with tab 6, so the back key resumes.
+        Game.isHomeScreenVisible = true;
+        Game.currentTab = 6;
         pauseScreen.gameObject.SetActive(true);
     }
 

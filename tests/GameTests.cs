@@ -184,6 +184,9 @@ public class GameTests
 		Play.Do("Menu BtnStoreScreen", "key Escape");
 		Assert.False(Play.Active("Store"));
 		Assert.Equal(0, Game.currentTab);
+		Play.Do("Menu BtnSettingScreen", "Settings OnBackButtonPressed", "key Escape");
+		Assert.True(Play.Active("Quit"));
+		Play.Do("key Escape");
 
 		ScreenHandler.instance.popupScreen.SetPopup(155, "Go home?");
 		Play.Do("key Escape", "frames 2");
@@ -192,14 +195,25 @@ public class GameTests
 		Play.Do("Menu BtnPlayGame", "frames 5", "key Escape");
 		Assert.True(Play.Active("Pause"));
 		Assert.Equal(0f, Time.timeScale);
+		Play.Do("key Escape");
+		Assert.False(Play.Active("Pause"));
+		Assert.Equal("3", GameObject.Find("resumeTimeLabel").GetComponent<Text>().text);
 
-		Play.Do("Pause BtnResumeGame", "frames 120");
+		Play.Do("frames 120", "HUD ButtonPauseGame", "Pause BtnResumeGame", "frames 120");
 		ScreenHandler.instance.reviewGameScreen.SetActive(true);
 		Play.Do("key Escape");
 		Assert.False(Play.Active("Review"));
+		Play.Do("key Escape");
+		Assert.True(Play.Active("Pause"));
 
-		Play.Do("frames 150", "key Escape", "frames 2");
+		Play.Do("key Escape", "frames 250", "key Escape", "frames 2");
 		Assert.True(Play.Active("Menu"));
+
+		// Saved at game over, the run goes on and the back key pauses it.
+		RunToTheObstacle();
+		ScreenHandler.instance.popupScreen.SetPopup(153, "Save me?");
+		Play.Do("Popup yesButton", "key Escape");
+		Assert.True(Play.Active("Pause"));
 		Play.NoErrors();
 	}
 

@@ -62,15 +62,9 @@ public class LeaderboardAndAchievementTests
 
 		foreach (string player in new[] { "b&name=Bea&score=30", "c&name=Cal&score=40", "d&name=Dee&score=20", "e&name=Eve&score=15", "other&score=5", "other&score=50" })
 			Board("submit?board=0&id=" + player);
-		Play.Do("RenderingEngine chooseTab 4", "Leaderboard ToggleChasePursuitLeaderboard");
-		Play.Until(() => board.rankText.text == "Rank 1 of 1");
-		Assert.Equal("1 " + me + " 0", Row(board.globalEntries[0]));
-		Play.Do("Leaderboard OnMoreButtonPressed");
-		Assert.True(Play.Logged("Reign scores: leaderboard page Level1"));
-
-		Play.Do("Leaderboard ToggleChasePursuitLeaderboard");
+		// Opened, the screen loads the chase board.
+		Play.Do("RenderingEngine chooseTab 4");
 		Play.Until(() => board.rankText.text == "Rank 6 of 6");
-		Assert.True(board.chaseLeaderboardShown);
 		Assert.Equal(new[] { "1 Other 50 up 5", "2 Cal 40" }, board.globalEntries.Take(2).Select(Row));
 		Play.Do("Leaderboard DownArrow");
 		Play.Until(() => board.globalEntries[0].playerRank.text == "6");
@@ -86,11 +80,21 @@ public class LeaderboardAndAchievementTests
 		Play.Do("Leaderboard BtnGlobalClicked");
 		Assert.True(Play.Active("Global") && Play.Active("GlobalTab") && !Play.Active("Social"));
 
+		Play.Do("Leaderboard ToggleChasePursuitLeaderboard");
+		Play.Until(() => board.rankText.text == "Rank 1 of 1");
+		Assert.Equal("1 " + me + " 0", Row(board.globalEntries[0]));
+		Play.Do("Leaderboard OnMoreButtonPressed");
+		Assert.True(Play.Logged("Reign scores: leaderboard page Level1"));
+		Play.Do("Leaderboard ToggleChasePursuitLeaderboard");
+		Play.Until(() => board.rankText.text == "Rank 6 of 6");
+		Assert.True(board.chaseLeaderboardShown);
+
 		Play.Do("Leaderboard BtnEditNameLeaderboard", "type nameInput Alice", "type emailInput alice@example.com", "LBEdit ButtonLogin");
 		Play.Until(() => Play.Logged("Leaderboard: name set to Alice"));
 		Play.NoErrors();
 		Play.Fresh(keepData: true);
 		Play.Do("RenderingEngine chooseTab 4", "Leaderboard BtnEditNameLeaderboard");
+		Play.Until(() => ScreenHandler.instance.leaderboardScreen.rankText.text == "Rank 1 of 1");
 		Assert.Equal("Alice", ScreenHandler.instance.leaderboardScreen.editScreen.nameInput.text);
 		Assert.Equal("alice@example.com", ScreenHandler.instance.leaderboardScreen.editScreen.emailInput.text);
 
@@ -98,8 +102,23 @@ public class LeaderboardAndAchievementTests
 		Scenes.Stop();
 		Play.Do("LBEdit ButtonCancel", "Leaderboard ToggleChasePursuitLeaderboard");
 		Play.Until(() => Play.Logged("Leaderboard request failed: "));
-		Assert.Equal("", ScreenHandler.instance.leaderboardScreen.rankText.text);
+		Assert.Equal("Rank 1 of 1", ScreenHandler.instance.leaderboardScreen.rankText.text);
 		Play.NoErrors();
+	}
+
+	[Fact]
+	public void ThreeCoinsARunUnlockTheFirstAchievementAtTheFifthGameOver()
+	{
+		Play.Fresh();
+		Play.Do("Menu BtnPlayGame", "frames 150");
+		for (int run = 2; run <= 5; run++)
+		{
+			Assert.False(Play.Active("Achievements"));
+			Play.Do("GameOver ButtonRestart", "frames 150");
+		}
+		Assert.Equal(15, PlayerPrefs.GetInt("multiplierGame"));
+		Assert.True(Play.Active("Achievements"));
+		Assert.Equal(new[] { true, false, false, false, false }, ScoresDemo.achievementsCompleted);
 	}
 
 	[Fact]
