@@ -50,13 +50,7 @@ namespace UnityEngine
 				return;
 			bool was = activeInHierarchy;
 			active = value;
-			bool now = activeInHierarchy;
-			if (Host.hold > 0 || was == now)
-				return;
-			if (now)
-				Host.Activate(this);
-			else
-				Host.Deactivate(this);
+			Host.ActiveChanged(this, was);
 		}
 
 		public T GetComponent<T>()

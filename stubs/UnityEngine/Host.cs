@@ -306,6 +306,20 @@ namespace UnityEngine
 				Deactivate(child.gameObject);
 		}
 
+		/// <summary>
+		/// Runs the messages of an object whose activeInHierarchy may have changed from was.
+		/// </summary>
+		internal static void ActiveChanged(GameObject go, bool was)
+		{
+			bool now = go.activeInHierarchy;
+			if (hold > 0 || was == now)
+				return;
+			if (now)
+				Activate(go);
+			else
+				Deactivate(go);
+		}
+
 		internal static void Destroy(Object target)
 		{
 			if (!pendingDestroy.Contains(target))

@@ -51,13 +51,7 @@ namespace UnityEngine
 			parentTransform = newParent;
 			if (newParent != null)
 				newParent.children.Add(this);
-			bool now = gameObject.activeInHierarchy;
-			if (Host.hold > 0 || was == now)
-				return;
-			if (now)
-				Host.Activate(gameObject);
-			else
-				Host.Deactivate(gameObject);
+			Host.ActiveChanged(gameObject, was);
 		}
 	}
 }
