@@ -89,6 +89,17 @@ public class LeaderboardAndAchievementTests
 		Play.Until(() => board.rankText.text == "Rank 6 of 6");
 		Assert.True(board.chaseLeaderboardShown);
 
+		// A drop the game over records still shows when the new screen then opens at the same rank.
+		Board("submit?board=0&id=f&name=Fay&score=60");
+		Play.Do("Leaderboard ButtonRestart", "frames 150");
+		board = ScreenHandler.instance.leaderboardScreen;
+		Play.Until(() => board.rankText.text == "Rank 7 of 7");
+		Board("submit?board=0&id=g&name=Gus&score=1");
+		Play.Do("RenderingEngine chooseTab 4");
+		Play.Until(() => board.rankText.text == "Rank 7 of 8");
+		Play.Do("Leaderboard ButtonSocialClicked");
+		Assert.Equal(new[] { "6 Eve 15", "7 " + me + " 10 down 1", "8 Gus 1" }, board.socialEntries.Select(Row));
+
 		Play.Do("Leaderboard BtnEditNameLeaderboard", "type nameInput Alice", "type emailInput alice@example.com", "LBEdit ButtonLogin");
 		Play.Until(() => Play.Logged("Leaderboard: name set to Alice"));
 		Play.NoErrors();

@@ -5,10 +5,11 @@
 // string, UTF-8 lines back with tab-separated fields:
 //   /submit?board=B&id=ID&name=NAME&score=S  records S if it beats the player's best (a new player
 //        joins with S) and replies one line "rank<TAB>total<TAB>change"; change is the rank the player
-//        had at their previous submit on that board minus the rank now (0 the first time).
+//        had at their previous submit on that board minus the rank now (0 the first time); a submit
+//        that leaves the rank as it was keeps the last change.
 //   /rows?board=B&from=R&count=N  replies a line "total", then one line per row for ranks R..R+N-1
-//        that exist: "rank<TAB>name<TAB>score<TAB>change", change being that player's at their last
-//        submit.
+//        that exist: "rank<TAB>name<TAB>score<TAB>change", change being the one that player's last
+//        submit replied.
 //   /rename?id=ID&name=NAME&email=EMAIL  sets the player's name and e-mail on both boards; replies "ok".
 // A missing or bad parameter, or an unknown path, replies 400 with "error<TAB>message".
 using System;
@@ -140,7 +141,8 @@ namespace LeaderboardService
 					}
 					Rank(board);
 					int rank = board.IndexOf(entry) + 1;
-					entry.change = entry.previousRank == 0 ? 0 : entry.previousRank - rank;
+					if (entry.previousRank != rank)
+						entry.change = entry.previousRank == 0 ? 0 : entry.previousRank - rank;
 					entry.previousRank = rank;
 					return rank + "\t" + board.Count + "\t" + entry.change + "\n";
 				}
