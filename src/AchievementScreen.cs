@@ -4,7 +4,7 @@ using NinjaMission;
 
 /// <summary>
 /// Lists every objective as a row cloned from the skeleton, lets the player claim coin rewards, and
-/// turns the skip label to "Next" once all rows have been claimed outside the main menu.
+/// turns the skip label to "Next" once every row to claim has been claimed outside the main menu.
 /// </summary>
 public class AchievementScreen : MonoBehaviour {
 
@@ -52,9 +52,12 @@ public class AchievementScreen : MonoBehaviour {
 			// int.Parse, so renaming rows breaks claiming.
 			go.name = "" + i;
 			go.SetActive(true);
-			// Counts every row built, claimed or not, so the "Next" label appears only after that
-			// many claims on this screen.
-			achievementToClaim++;
+			// Counts the rows completed and not yet claimed, so the "Next" label appears once all of
+			// them are claimed on this screen.
+			if(ScoresDemo.achievementsCompleted[i] && !ScoresDemo.achievementsClaimed[i])
+			{
+				achievementToClaim++;
+			}
 		}
 	}
 

@@ -578,11 +578,11 @@ public class Game{
 		// totalStars unchanged.
 		if(stars > currentStar)
 		{
-			currentStar = stars;
+			// Only the gain is added to totalStars. For example, improving a mission from 2 to 3
+			// stars adds 1.
+			totalStars = totalStars + stars - currentStar;
 			
-			// The new star count itself is added to totalStars. For example, improving a mission
-			// from 2 to 3 stars adds 3.
-			totalStars = totalStars + currentStar;
+			currentStar = stars;
 			
 			PlayerPrefs.SetInt("stars" + area + mission, currentStar);		// Save if it is highest
 		}

@@ -161,8 +161,9 @@ public class GameoverScreen : MonoBehaviour
 		// neither is ready.
 		if(Chartboost.hasRewardedVideo(CBLocation.HomeScreen))
 		{
-			// The handler is added per show and removed in the callback, so repeated taps before
-			// completion add it more than once.
+			// The handler is added per show, once, and removed in the callback; one left from a
+			// video closed before its end is removed first.
+			Chartboost.didCompleteRewardedVideo -= HandledidCompleteRewardedVideo;
 			Chartboost.didCompleteRewardedVideo += HandledidCompleteRewardedVideo; 
 			Chartboost.showRewardedVideo(CBLocation.HomeScreen);
 		}else if(VelrinorUnityAds.isReady(VelrinorUnityAds.ZoneRewardString))
@@ -206,8 +207,7 @@ public class GameoverScreen : MonoBehaviour
 
 	void CallbackCashAdded()
 	{
-		// Each completed video adds 20 to the vault, while the label counter below goes up by only
-		// one.
+		// Each completed video adds 20 to the vault, and the label below as much.
 		Game.AddMoneyToVault(20);	
 		Game.SaveGameSettings();
 		if (watchVideoAdsTween) {
@@ -221,7 +221,7 @@ public class GameoverScreen : MonoBehaviour
 	{
 		// Waits one frame before refreshing the labels.
 		yield return null;
-		cashEarned++;
+		cashEarned += 20;
 		int mCash = cashEarned;
 		cashEarnedLabel.text = string.Format ("${0}", mCash);
 		refreshCoinLabel ();

@@ -14,8 +14,8 @@ public class PlayerRun : MonoBehaviour
     }
 
     /// <summary>
-    /// Pressing the button stops the player and releasing it resumes the run; FixedUpdate applies
-    /// the change.
+    /// Pressing the button stops the player and releasing it resumes the run, unless an obstacle
+    /// stopped it; FixedUpdate applies the change.
     /// </summary>
     void Update()
     {
@@ -23,7 +23,7 @@ public class PlayerRun : MonoBehaviour
         {
             stopPlayer = true;
         }
-        else if(InputController.UserButtonPressedUp)
+        else if(InputController.UserButtonPressedUp && !restartButton.activeSelf)
         {
             stopPlayer = false;
         }

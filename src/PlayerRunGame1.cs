@@ -51,6 +51,11 @@ public class PlayerRunGame1 : MonoBehaviour
 
     void FixedUpdate()
     {
+        // Once the restart button shows, the ball stays put until Restart.
+        if(stopPlayer)
+        {
+            return;
+        }
         // Speed rises by 0.005 every physics step, so 200 steps add 1.
         speed+=0.005f;
         if((this.transform.position-target.transform.position).magnitude>=0.1f)
@@ -80,6 +85,7 @@ public class PlayerRunGame1 : MonoBehaviour
                 {
                     restartButton.SetActive(true);
                     wrongKey.SetActive(true);
+                    stopPlayer = true;
                 }
             }
             else if(inputGiven == 1)
@@ -95,6 +101,7 @@ public class PlayerRunGame1 : MonoBehaviour
                 {
                     restartButton.SetActive(true);
                     wrongKey.SetActive(true);
+                    stopPlayer = true;
                 }
             }
             else if(inputGiven == 2)
@@ -110,6 +117,7 @@ public class PlayerRunGame1 : MonoBehaviour
                 {
                     restartButton.SetActive(true);
                     wrongKey.SetActive(true);
+                    stopPlayer = true;
                 }
             }
             else if(inputGiven == 3)
@@ -125,6 +133,7 @@ public class PlayerRunGame1 : MonoBehaviour
                 {
                     restartButton.SetActive(true);
                     wrongKey.SetActive(true);
+                    stopPlayer = true;
                 }
             }
             else
@@ -137,6 +146,7 @@ public class PlayerRunGame1 : MonoBehaviour
             {
                 cfn.offset.z = 0f;
                 restartButton.SetActive(true);
+                stopPlayer = true;
             }
         }
     }

@@ -58,7 +58,7 @@ public class ScoreVelrinorManager : MonoBehaviour {
 
 		HudScreen.instance.scoreLabel.text = score.ToString();
         HudScreen.instance.scoreTextMesh.text = score.ToString();
-        if (Game.bestScore > 0 && Game.bestScore > (score-value) && Game.bestScore < score) {
+        if (Game.bestScore > 0 && Game.bestScore >= (score-value) && Game.bestScore < score) {
 			HudScreen.instance.ActivateBestScoreEffect ();
 
 			AudioManager.instance.kick.Play ();

@@ -306,7 +306,7 @@ public class ScoresDemo : MonoBehaviour
 		if(ScreenHandler.instance && !loginFunctionCalled){
 			ScreenHandler.instance.loadingScreen.SetActive(false);
 		}
-		if (!succeeded && errorMessage != null)
+		if (!succeeded)
 		{
 			Debug.LogError(errorMessage);
 		}

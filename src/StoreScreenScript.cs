@@ -112,8 +112,9 @@ public class StoreScreenScript : MonoBehaviour {
     
    public void ButtonWatchVideoAd() {
         if(ChartboostSDK.Chartboost.hasRewardedVideo(ChartboostSDK.CBLocation.HomeScreen)){
-            // Subscribed only just before showing; the handler removes itself, so repeated presses
-            // do not double the reward.
+            // Subscribed only just before showing, once: a handler left from a video closed before
+            // its end is removed first, so repeated presses do not double the reward.
+            ChartboostSDK.Chartboost.didCompleteRewardedVideo -= HandledidCompleteRewardedVideo;
             ChartboostSDK.Chartboost.didCompleteRewardedVideo += HandledidCompleteRewardedVideo;
 
             ChartboostSDK.Chartboost.showRewardedVideo(ChartboostSDK.CBLocation.HomeScreen);

@@ -146,7 +146,7 @@ public class LeaderboardAndAchievementTests
 			"Achievements ClaimAchievements 2", "Achievements ClaimAchievements 3");
 		Assert.Equal(coins + 600, Game.totalJewelsLeft);
 		Assert.Equal((coins + 600).ToString(), ScreenHandler.instance.achievementScreen.moneyLabel.text);
-		Assert.NotEqual("Next", ScreenHandler.instance.achievementScreen.skipLabel.text);
+		Assert.Equal("Next", ScreenHandler.instance.achievementScreen.skipLabel.text);
 		Play.Do("Achievements BtnSkipAchievementScreen");
 		Assert.False(Play.Active("Achievements"));
 		Play.NoErrors();

@@ -69,7 +69,13 @@ public class MenusAndPurchasesTests
 		Play.Do("Store BtnLeftPressed", "Store BtnLeftPressed");
 		Assert.False(Play.Active("leftButton"));
 
-		// Chartboost's video (the store cached one on Start), then Unity Ads', then none.
+		// Chartboost's video (the store cached one on Start), closed before its end and then watched
+		// to the end, pays once; then Unity Ads', then none.
+		ChartboostSDK.Chartboost.ClosedBeforeEnd = true;
+		Play.Do("Store ButtonWatchVideoAd");
+		Assert.Equal(0, Game.totalJewelsLeft);
+		ChartboostSDK.Chartboost.ClosedBeforeEnd = false;
+		ChartboostSDK.Chartboost.cacheRewardedVideo(ChartboostSDK.CBLocation.HomeScreen);
 		Play.Do("Store ButtonWatchVideoAd");
 		Assert.True(Play.Logged("Chartboost: rewarded video shown"));
 		Assert.Equal("20", Text("moneyLabel"));
@@ -158,6 +164,11 @@ public class MenusAndPurchasesTests
 		Play.Fresh();
 		Play.Do("Menu BtnStoreScreen", "Store OnBackButtonPressed", "Menu BtnPlayGame", "frames 150");
 		int coins = Game.totalJewelsLeft, cash = 0;
+		// A video closed before its end pays nothing, and the next one pays once.
+		ChartboostSDK.Chartboost.ClosedBeforeEnd = true;
+		Play.Do("GameOver BtnWatchVideoAds");
+		ChartboostSDK.Chartboost.ClosedBeforeEnd = false;
+		ChartboostSDK.Chartboost.cacheRewardedVideo(ChartboostSDK.CBLocation.HomeScreen);
 		foreach (string shown in new[] { "Chartboost: rewarded video shown", "Unity Ads: ad 'rewardedVideo' shown" })
 		{
 			Assert.Null(SceneKit.Click("GameOver", "BtnWatchVideoAds", null)); // the click, before its frame
@@ -166,7 +177,7 @@ public class MenusAndPurchasesTests
 			Assert.Equal(coins, Game.totalJewelsLeft);
 			Assert.Equal("$" + cash, Text("cashEarnedLabel"));
 			Host.Frame();
-			Assert.Equal("$" + ++cash, Text("cashEarnedLabel"));
+			Assert.Equal("$" + (cash += 20), Text("cashEarnedLabel"));
 			Assert.Equal(coins.ToString(), Text("totalStarsLabel"));
 		}
 

@@ -32,6 +32,10 @@ public class OtherScenesTests
 		Play.Until(() => Play.Active("RestartButton"));
 		Assert.True(run.stopPlayer);
 		Assert.Equal(0f, obstacle.position.x);
+		// A release after the obstacle does not set it running again.
+		z = run.transform.position.z;
+		Play.Do("mouse down", "mouse up", "frames 5");
+		Assert.Equal(z, run.transform.position.z, 3);
 		Play.Do("Runner Restart");
 		Assert.Equal(0.4f, Math.Abs(run.transform.position.z), 3);
 		Assert.Equal(90, movingObject.maxWaitTime);
@@ -75,6 +79,10 @@ public class OtherScenesTests
 		Play.Do("key up");
 		Assert.True(Play.Active("RestartButton"));
 		Assert.True(Play.Active("WrongKey"));
+		// After a miss, a key with a neighbour neither moves nor scores until Restart.
+		Play.Do("key down", "frames 20");
+		Assert.Equal(GameObject.Find("P3").transform.position, ball.transform.position);
+		Assert.Equal(3f, ball.score);
 
 		// The refused key does not carry over into a move after Restart.
 		Play.Do("Ball Restart", "frames 5");
@@ -87,6 +95,8 @@ public class OtherScenesTests
 		Assert.Equal(0f, ball.cfn.offset.z);
 		Assert.True(Play.Active("RestartButton"));
 		Assert.False(Play.Active("WrongKey"));
+		Play.Do("key up", "frames 20");
+		Assert.Equal(Vector3.zero, ball.transform.position);
 		Play.NoErrors();
 	}
 

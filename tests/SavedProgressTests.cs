@@ -107,7 +107,7 @@ public class SavedProgressTests
 		Assert.Equal(2, Game.totalStars);
 
 		Game.SaveStarValue(0, 3, 3);
-		Assert.Equal(5, Game.totalStars);
+		Assert.Equal(3, Game.totalStars);
 		Game.SaveStarValue(2, 13, 4);
 		Game.SaveStarValue(3, 0, 9);
 		Assert.Equal(7, Game.LoadTotalStars());

@@ -1,6 +1,6 @@
 // Stand-in for the Chartboost SDK (ChartboostSDK): no network; caching an ad marks it cached for its
 // location at once, showing one writes a line and uses it up, and a shown rewarded video raises
-// didCompleteRewardedVideo.
+// didCompleteRewardedVideo, unless a test says that the viewer closes it before its end.
 using System;
 using System.Collections.Generic;
 
@@ -26,6 +26,9 @@ namespace ChartboostSDK
 	public static class Chartboost
 	{
 		public static event Action<CBLocation, int> didCompleteRewardedVideo;
+
+		// Set by a test: the viewer closes each rewarded video before its end.
+		public static bool ClosedBeforeEnd;
 
 		static readonly HashSet<CBLocation> interstitials = new HashSet<CBLocation>();
 		static readonly HashSet<CBLocation> rewardedVideos = new HashSet<CBLocation>();
@@ -61,7 +64,9 @@ namespace ChartboostSDK
 		{
 			if (!rewardedVideos.Remove(location))
 				return;
-			UnityEngine.Debug.Log("Chartboost: rewarded video shown at " + location);
+			UnityEngine.Debug.Log("Chartboost: rewarded video shown at " + location + (ClosedBeforeEnd ? ", closed before its end" : ""));
+			if (ClosedBeforeEnd)
+				return;
 			// The reward amount is set on Chartboost's dashboard; none is set here, so it is 0.
 			if (didCompleteRewardedVideo != null)
 				didCompleteRewardedVideo(location, 0);
