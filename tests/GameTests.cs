@@ -1,5 +1,5 @@
-// Jobs 1, 3 to 6, 17, 18, 29 and 30: the start, a run, pause, game over, restart and main menu,
-// the back key, quitting, audio and the ads plumbing, as a user plays them in the example.
+// The start, a run, pause, game over, restart and main menu, the back key, quitting, audio and the
+// ads plumbing, as a user plays them in the example.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,5 +1,5 @@
-// Jobs 7, 8, 19, 20, 21 and 23: the leaderboard against the example's board server, achievements,
-// sharing, the scores service, level selection and recording a game's stats.
+// The leaderboard against the example's board server, achievements, sharing, the scores service,
+// level selection and recording a game's stats.
 using System.Linq;
 using System.Net.Http;
 using NinjaMission;

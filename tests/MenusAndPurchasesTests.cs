@@ -1,5 +1,5 @@
-// Jobs 9 to 16: characters, the store and its purchases, Unity IAP through the popups, the rewarded
-// video at game over, settings, stats, the popups and the free gift, from the example's scene.
+// Characters, the store and its purchases, Unity IAP through the popups, the rewarded video at game
+// over, settings, stats, the popups and the free gift, from the example's scene.
 using System;
 using System.Linq;
 using System.Threading;

@@ -1,5 +1,4 @@
-// Jobs 24 to 28: the Run and Path scenes, PenguinAnimation, ColorPingPong, RageCamera, GizmoScript
-// and GuiX.
+// The Run and Path scenes, PenguinAnimation, ColorPingPong, RageCamera, GizmoScript and GuiX.
 using System;
 using System.Linq;
 using UnityEngine;

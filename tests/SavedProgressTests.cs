@@ -1,5 +1,5 @@
-// Jobs 2 and 22: saved progress through the PlayerPrefs file, the reset, the older Android save's
-// migration, and the stars per mission.
+// Saved progress through the PlayerPrefs file, the reset, the older Android save's migration, and
+// the stars per mission.
 using System;
 using System.IO;
 using System.Linq;
