@@ -34,7 +34,7 @@ public class AchievementScreen : MonoBehaviour {
 		// One row per first-dimension entry of objectiveText; the second column is an optional
 		// suffix and is left out when null.
 		for (int i = 0; i < GameController.objectiveText.GetLength(0); i++) {
-			GameObject go = (GameObject)Instantiate(skeleton);
+			GameObject go = Instantiate(skeleton);
 			go.transform.SetParent(stubParent);
 			go.transform.localScale = Vector3.one;
 			go.transform.localPosition = new Vector3(270f,-40f,0f);

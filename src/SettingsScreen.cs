@@ -48,7 +48,7 @@ public class SettingsScreen : MonoBehaviour
 
     void OnEnable()
     {
-        if ((bool)frame)
+        if (frame)
             frame.PlayForwardDelayed();
 
         #region Google Plus Button Position for Settings Screen
