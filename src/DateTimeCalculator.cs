@@ -35,9 +35,8 @@ public class DateTimeCalculator : MonoBehaviour {
     }
     private void ValidateUpgradeProgress() {
         if(unlockState == IN_PROGRESS) {
-            string downloadTimeString = PlayerPrefs.GetString("dateTimeString");
             // Reads back the end time written by StartTime when the state is in progress.
-            newDtime = DateTime.Parse(downloadTimeString);
+            newDtime = DateTime.Parse(PlayerPrefs.GetString("dateTimeString"));
             upgradeStarted = true;
             target.SetActive(false);
         } else {

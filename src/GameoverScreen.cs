@@ -222,8 +222,7 @@ public class GameoverScreen : MonoBehaviour
 		// Waits one frame before refreshing the labels.
 		yield return null;
 		cashEarned += 20;
-		int mCash = cashEarned;
-		cashEarnedLabel.text = string.Format ("${0}", mCash);
+		cashEarnedLabel.text = string.Format ("${0}", cashEarned);
 		refreshCoinLabel ();
 	}
 

@@ -80,13 +80,12 @@ public class IAPDemo : MonoBehaviour
 	public static void buyItem(string item)
 	{
 		var api = InAppPurchaseManager.MainInAppAPI;
-		var itemID = item;
 		if (IAPDemo.buyCallbackMethod == null)
 		{
 			IAPDemo.buyCallbackMethod = new InAppPurchaseBuyCallbackMethod(buyAppCallback);
 		}
 		
-		api.Buy(itemID, IAPDemo.buyCallbackMethod);
+		api.Buy(item, IAPDemo.buyCallbackMethod);
 	}
 	
 	public static void restoreClicked()

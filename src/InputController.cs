@@ -6,17 +6,13 @@ public class InputController
 	internal static bool UserButtonPressedContinous {
 
 		get {
-			bool success=false;
-			success = Input.GetMouseButton (0);
-			return success;
+			return Input.GetMouseButton (0);
 		}
 	}
 
 	internal static bool UserButtonPressedUp {
 		get {
-			bool success = false;
-			success = Input.GetMouseButtonUp (0);
-			return success;
+			return Input.GetMouseButtonUp (0);
 		}
 	}
 
@@ -24,9 +20,7 @@ public class InputController
 	internal static bool UserButtonPressedDown {
 
 		get {
-			bool success=false;
-			success = Input.GetMouseButtonDown (0);
-			return success;
+			return Input.GetMouseButtonDown (0);
 		}
 	}
 

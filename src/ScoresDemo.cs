@@ -53,7 +53,6 @@ public class ScoresDemo : MonoBehaviour
 	
 	public static void initBackup(){
 		int length = GameVariables.achievements.Length;
-		AchievementDesc achievementDesc = new AchievementDesc();
 		achievementsSocialCompleted = new bool[length];
 		for(int i = 0;i < achievementsSocialCompleted.Length;i++){
 			if(i<achievementsSocialCompleted.Length){

@@ -156,10 +156,8 @@ public class SettingsScreen : MonoBehaviour
     public void BtnMoreGames()
     {
         AudioManager.instance.button.Play();
-        string link = string.Empty;
         // Link for the publisher profile
-        link = "https://play.google.com/store/search?q=pub:ExampleStudio";
-        Application.OpenURL(link);
+        Application.OpenURL("https://play.google.com/store/search?q=pub:ExampleStudio");
 
     }
 
