@@ -126,77 +126,77 @@ public class AudioManager : MonoBehaviour
 
     internal void MuteUnmuteAudio()
     {
-        bool dd = !(Game.musicMuted == 1);
+        bool mute = !(Game.musicMuted == 1);
 
-        button.mute = dd;
-        bullet.mute = dd;
-        female_jump.mute = dd;
-        enemy_die_bullet.mute = dd;
-        slide.mute = dd;
-        bird.mute = dd;
-        wind.mute = dd;
-        gameplayMusic.mute = dd;
-        mainMenuMusic.mute = dd;
-        life_taken.mute = dd;
-        man_jump.mute = dd;
-        kick.mute = dd;
-        slide_kick.mute = dd;
+        button.mute = mute;
+        bullet.mute = mute;
+        female_jump.mute = mute;
+        enemy_die_bullet.mute = mute;
+        slide.mute = mute;
+        bird.mute = mute;
+        wind.mute = mute;
+        gameplayMusic.mute = mute;
+        mainMenuMusic.mute = mute;
+        life_taken.mute = mute;
+        man_jump.mute = mute;
+        kick.mute = mute;
+        slide_kick.mute = mute;
         for (int i = 0; i < coin.Length; i++)
         {
-            coin[i].mute = dd;
+            coin[i].mute = mute;
         }
 
-        game_over.mute = dd;
-        bird1.mute = dd;
+        game_over.mute = mute;
+        bird1.mute = mute;
        
-        hero_hit.mute = dd;
-        bag_blast.mute = dd;
-        rope_swing.mute = dd;
-        jewel_shine.mute = dd;
-        laser.mute = dd;
-        barrier_blast.mute = dd;
-        multiplier.mute = dd;
-        life.mute = dd;
+        hero_hit.mute = mute;
+        bag_blast.mute = mute;
+        rope_swing.mute = mute;
+        jewel_shine.mute = mute;
+        laser.mute = mute;
+        barrier_blast.mute = mute;
+        multiplier.mute = mute;
+        life.mute = mute;
 
-        coins_bag.mute = dd;
-        super_run.mute = dd;
-        magnet.mute = dd;
-        bomb.mute = dd;
-        powerup_laser.mute = dd;
-        bell.mute = dd;
-        power_taken.mute = dd;
+        coins_bag.mute = mute;
+        super_run.mute = mute;
+        magnet.mute = mute;
+        bomb.mute = mute;
+        powerup_laser.mute = mute;
+        bell.mute = mute;
+        power_taken.mute = mute;
     }
     internal void MuteGamePlayWhenAudioIsStopped()
     {
-        bool dd = !(Game.musicMuted == 1);
-            AudioSource[] aaa = GameObject.FindObjectsOfType<AudioSource>();
-            foreach (AudioSource a in aaa)
+        bool mute = !(Game.musicMuted == 1);
+            AudioSource[] sources = GameObject.FindObjectsOfType<AudioSource>();
+            foreach (AudioSource a in sources)
             {
-                a.mute = dd;
+                a.mute = mute;
             }
     }
     internal void MuteGamePlay()
     {
-        bool dd = Game.musicMuted == 1;
-        if (!dd)
+        bool mute = Game.musicMuted == 1;
+        if (!mute)
         {
             return;
         }
-            AudioSource[] aaa = GameObject.FindObjectsOfType<AudioSource>();
-            foreach (AudioSource a in aaa)
+            AudioSource[] sources = GameObject.FindObjectsOfType<AudioSource>();
+            foreach (AudioSource a in sources)
             {
-                a.mute = dd;
+                a.mute = mute;
             }
     }
     internal void UnmuteMuteGamePlay()
     {
-        bool dd = Game.musicMuted == 1;
-        if (!dd)
+        bool unmute = Game.musicMuted == 1;
+        if (!unmute)
         {
             return;
         }
-        AudioSource[] aaa = GameObject.FindObjectsOfType<AudioSource>();
-        foreach (AudioSource a in aaa)
+        AudioSource[] sources = GameObject.FindObjectsOfType<AudioSource>();
+        foreach (AudioSource a in sources)
         {
             a.mute = false;
         }

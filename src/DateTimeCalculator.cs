@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class DateTimeCalculator : MonoBehaviour {
 
-    DateTime newDtime;
+    DateTime endTime;
 
     public Text notifyLabel;
     public bool upgradeStarted;
@@ -36,7 +36,7 @@ public class DateTimeCalculator : MonoBehaviour {
     private void ValidateUpgradeProgress() {
         if(unlockState == IN_PROGRESS) {
             // Reads back the end time written by StartTime when the state is in progress.
-            newDtime = DateTime.Parse(PlayerPrefs.GetString("dateTimeString"));
+            endTime = DateTime.Parse(PlayerPrefs.GetString("dateTimeString"));
             upgradeStarted = true;
             target.SetActive(false);
         } else {
@@ -57,7 +57,7 @@ public class DateTimeCalculator : MonoBehaviour {
             return;
         }
         // Time left; negative once past the end time, which completes the unlock.
-        TimeSpan diff = newDtime - DateTime.Now;
+        TimeSpan diff = endTime - DateTime.Now;
         // Parts are not zero-padded, for example 0:5:3.
         notifyLabel.text = diff.Hours + ":" + diff.Minutes + ":" + diff.Seconds;
 
@@ -68,9 +68,9 @@ public class DateTimeCalculator : MonoBehaviour {
 
     void StartTime(int mSeconds) {
         TimeSpan ts = TimeSpan.FromSeconds(mSeconds);
-        newDtime = DateTime.Now.Add(ts);
+        endTime = DateTime.Now.Add(ts);
         unlockState = IN_PROGRESS;
-        PlayerPrefs.SetString("dateTimeString", newDtime.ToString());
+        PlayerPrefs.SetString("dateTimeString", endTime.ToString());
         PlayerPrefs.SetInt("unlockState", unlockState);
     }
 

@@ -119,11 +119,11 @@ public class GameoverScreen : MonoBehaviour
 		textlabel.text = string.Empty;
 		int rank = 1000;
 		int total = 1000;
-		string [] callback = VelrinorBoard.instance.dailyRank.Split (new char[]{'/'});
+		string [] rankParts = VelrinorBoard.instance.dailyRank.Split (new char[]{'/'});
 		// With fewer than two parts the label stays empty; non-numeric parts make int.Parse throw.
-		if (callback.Length >= 2) {
-			rank = int.Parse (callback [0]);
-			total = int.Parse (callback [1]);
+		if (rankParts.Length >= 2) {
+			rank = int.Parse (rankParts [0]);
+			total = int.Parse (rankParts [1]);
 			float percent=  (rank*1f)/total ;
 			if(percent <= .05f)
 			{
@@ -168,9 +168,9 @@ public class GameoverScreen : MonoBehaviour
 			Chartboost.showRewardedVideo(CBLocation.HomeScreen);
 		}else if(VelrinorUnityAds.isReady(VelrinorUnityAds.ZoneRewardString))
 		{
-			ShowOptions vs = new ShowOptions ();
-			vs.resultCallback = HandleShowResult;
-			VelrinorUnityAds.ShowAds (VelrinorUnityAds.ZoneRewardString, vs);
+			ShowOptions options = new ShowOptions ();
+			options.resultCallback = HandleShowResult;
+			VelrinorUnityAds.ShowAds (VelrinorUnityAds.ZoneRewardString, options);
 		}else if(noVideoAdsPanel)
 		{
 			noVideoAdsPanel.gameObject.SetActive(true);

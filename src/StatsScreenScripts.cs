@@ -30,13 +30,13 @@ public class StatsScreenScripts : MonoBehaviour {
         totalShieldsCollected.text = Game.maxCoinCollectedInGame.ToString();
         // The achievements label keeps its old text until the completion array exists.
         if(ScoresDemo.achievementsCompleted!=null){
-            int x = 0;
+            int completed = 0;
             for(int i =0; i <ScoresDemo.achievementsCompleted.Length; i++){
                 if(ScoresDemo.achievementsCompleted[i])
-                    x++;
+                    completed++;
             }
             // Shown as completed/total, for example 7/20.
-            totalDashCollected.text = "" +x +"/" + ScoresDemo.achievementsCompleted.Length;
+            totalDashCollected.text = "" +completed +"/" + ScoresDemo.achievementsCompleted.Length;
         }
         // Integer division; zero or negative game counts show 0 instead of dividing by zero.
         allTimeAvgScore.text = Game.gamesPlayed <= 0 ? "" + 0 : (Game.allTimeTotalScore / Game.gamesPlayed).ToString();
